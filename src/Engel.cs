@@ -34,7 +34,7 @@ public class Engel : MonoBehaviour
 		{
 			this.yukariBos = false;
 		}
-		else if (raycastHit2D.collider != null && raycastHit2D.transform.tag == "TasEngel" && raycastHit2D.transform.tag == "Apple")
+		else if (raycastHit2D.collider != null && (raycastHit2D.transform.tag == "TasEngel" || raycastHit2D.transform.tag == "Apple"))
 		{
 			this.yukariBos = false;
 		}

@@ -63,16 +63,13 @@ public class Finish : MonoBehaviour
 			{
 				this.starSize = 2;
 			}
-			// The saved best only rises. A run that doesn't beat it is written to the _StarTemp
-			// key instead.
+			// The saved best only rises. Every run is written to the _StarTemp key, which the result
+			// screen shows.
 			if (PlayerPrefs.GetInt("Lvl_" + Finish.currentLevel + "_Star") < this.starSize)
 			{
 				PlayerPrefs.SetInt("Lvl_" + Finish.currentLevel + "_Star", this.starSize);
 			}
-			else
-			{
-				PlayerPrefs.SetInt("Lvl_" + Finish.currentLevel + "_StarTemp", this.starSize);
-			}
+			PlayerPrefs.SetInt("Lvl_" + Finish.currentLevel + "_StarTemp", this.starSize);
 			// Unlocks nextLvl only when this level was the furthest reached, so a replay never
 			// lowers progress.
 			if (MenuCtrl.releasedLevelStatic <= this.curLevel)
