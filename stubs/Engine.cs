@@ -585,7 +585,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<BoxCollider2D> Colliders() => objects.SelectMany(o => o.GetComponents<BoxCollider2D>()).Where(c => c.enabled);
 
-		private static List<MonoBehaviour> Behaviours() => objects.ToList().SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
+		private static List<MonoBehaviour> Behaviours() => objects.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToList();
 
 		internal static void StartRoutine(MonoBehaviour owner, IEnumerator body)
 		{
