@@ -57,6 +57,7 @@ while (!Host.quit && (line = Console.ReadLine()) != null)
 	}
 	Scenes.Settle();
 }
+PlayerPrefs.Save();
 
 static void Show()
 {

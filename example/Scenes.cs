@@ -152,7 +152,6 @@ public static class Scenes
 		GameObject prize = Make("PrizeControl");
 		Add<PrizeControl>(prize).stars = Enumerable.Range(1, 3).Select(i => Make("Star" + i, i, 0f, "Untagged", prize.transform).AddComponent<Image>()).ToArray();
 		Button("Next", menu.LoadNextScene);
-		Button("Retry", menu.Retry);
 		Button("Menu", () => menu.LoadScene("Menu"));
 		Add<ShowVideo>(Make("ShowVideo"));
 	}
