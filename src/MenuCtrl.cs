@@ -15,8 +15,8 @@ public class MenuCtrl : MonoBehaviour
 
 	public void LoadNextScene()
 	{
-		// Clears the next level's saved stars before loading it.
-		PlayerPrefs.SetInt("Lvl_" + (Finish.currentLevel + 1) + "_Star", 0);
+		// Clears the next level's last-run stars before loading it; its saved best stays.
+		PlayerPrefs.SetInt("Lvl_" + (Finish.currentLevel + 1) + "_StarTemp", 0);
 		SceneManager.LoadScene("Lvl_" + (Finish.currentLevel + 1));
 	}
 

@@ -249,10 +249,11 @@ public class WormControl : MonoBehaviour
         // probe assumes cells of about one unit.
         hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y + 1), Vector2.up, 0f);
 
-        // When the last move was down, this branch is entered even with no collider, and
-        // hit.transform is then read on an empty hit.
+        // When the last move was down, this branch is entered even with no collider, and that
+        // reversal is blocked too.
         if (hit.collider != null || lastMovedDirection == Vector2.down)
         {
+            if (hit.collider == null) return;
             Debug.Log("geldi");
             AppleHitRayControl(hit);
             if (hit.transform.tag == "Engel" || hit.transform.tag == "WormBack" || hit.transform.tag == "WormMiddle")
@@ -341,6 +342,7 @@ public class WormControl : MonoBehaviour
         hit = Physics2D.Raycast(new Vector2(transform.position.x + 1, transform.position.y), Vector2.right, 0f);
         if (hit.collider != null || lastMovedDirection == Vector2.left)
         {
+            if (hit.collider == null) return;
             AppleHitRayControl(hit);
             if (hit.transform.tag == "WormBack" || hit.transform.tag == "WormMiddle" || hit.transform.tag == "Engel")
             {
@@ -389,6 +391,7 @@ public class WormControl : MonoBehaviour
         hit = Physics2D.Raycast(new Vector2(transform.position.x - 1, transform.position.y), Vector2.left, 0f);
         if (hit.collider != null || lastMovedDirection == Vector2.right)
         {
+            if (hit.collider == null) return;
             AppleHitRayControl(hit);
             if (hit.transform.tag == "WormBack" || hit.transform.tag == "WormMiddle" || hit.transform.tag == "Engel")
             {
@@ -435,6 +438,7 @@ public class WormControl : MonoBehaviour
         hit = Physics2D.Raycast(new Vector2(transform.position.x, transform.position.y - 1), Vector2.down, 0f);
         if (hit.collider != null || lastMovedDirection == Vector2.up)
         {
+            if (hit.collider == null) return;
             Debug.Log(hit.collider.tag);
             AppleHitRayControl(hit);
             // Stones are never pushed downward; a stone below blocks the move the same way a wall

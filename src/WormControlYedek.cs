@@ -300,9 +300,8 @@ public class WormControlYedek : MonoBehaviour
         // world unit.
         if (hit2D.collider != null || lastMovedDirection == Vector2.down)
         {
-            // hit2D.transform is dereferenced here even when only the direction test let us in, so
-            // an empty probe after a down move reaches this line with no collider.
-            if (hit2D.transform.tag == "Engel" || hit2D.transform.tag == "TasEngel" || hit2D.transform.tag == "WormBack" ||
+            // An empty probe after a down move is a reversal, and it blocks like the body.
+            if (hit2D.collider == null || hit2D.transform.tag == "Engel" || hit2D.transform.tag == "TasEngel" || hit2D.transform.tag == "WormBack" ||
                 hit2D.transform.tag == "WormMiddle")
             {
                 return;
@@ -368,7 +367,7 @@ public class WormControlYedek : MonoBehaviour
         RaycastHit2D hit2D = Physics2D.Raycast(new Vector2(transform.position.x + 1, transform.position.y), Vector2.right, 0);
         if (hit2D.collider != null || lastMovedDirection == Vector2.left)
         {
-            if (hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
+            if (hit2D.collider == null || hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
                 hit2D.transform.tag == "Engel")
             {
                 return;
@@ -379,9 +378,8 @@ public class WormControlYedek : MonoBehaviour
         // is free. Otherwise the whole move is cancelled before any sprite or position changes.
         if (hit2D.collider != null && hit2D.transform.tag == "TasEngel")
         {
-            // This push only runs while some object named "Engel" exists in the scene. The A-key
-            // push has no such check.
-            if (GameObject.Find("Engel") != null)
+            // The push reads the stone's own Engel, as the A-key push does.
+            if (hit2D.transform.gameObject.GetComponent<Engel>() != null)
             {
 
                 if (hit2D.transform.gameObject.GetComponent<Engel>().sagBos == true)
@@ -430,7 +428,7 @@ public class WormControlYedek : MonoBehaviour
         RaycastHit2D hit2D = Physics2D.Raycast(new Vector2(transform.position.x - 1, transform.position.y), Vector2.left, 0);
         if (hit2D.collider != null || lastMovedDirection == Vector2.right)
         {
-            if (hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
+            if (hit2D.collider == null || hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
                 hit2D.transform.tag == "Engel")
             {
                 return;
@@ -483,7 +481,7 @@ public class WormControlYedek : MonoBehaviour
         if (hit2D.collider != null || lastMovedDirection == Vector2.up)
         {
             // Moving down never pushes stones; a TasEngel below blocks the move like a wall.
-            if (hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
+            if (hit2D.collider == null || hit2D.transform.tag == "WormBack" || hit2D.transform.tag == "WormMiddle" ||
                 hit2D.transform.tag == "Engel" || hit2D.transform.tag == "TasEngel")
             {
                 return;

@@ -109,7 +109,7 @@ public class MenuTests
 		Scenes.Load("Lvl_Complete");
 		play.Click("Next");
 		Assert.Equal("Lvl_5", play.Scene);
-		Assert.Equal(0, PlayerPrefs.GetInt("Lvl_5_Star"));
+		Assert.Equal(2, PlayerPrefs.GetInt("Lvl_5_Star"));
 	}
 
 	[Fact]

@@ -168,6 +168,16 @@ public class WormTests
 		Assert.Equal((4f, 2f), Play.At("WormMain"));
 
 		play = new Play("Keys");
+		Play.Get<BoxCollider2D>("WormMiddle").enabled = false;
+		foreach (KeyCode key in new[] { KeyCode.A, KeyCode.W, KeyCode.S, KeyCode.A, KeyCode.D, KeyCode.S, KeyCode.W })
+		{
+			play.Key(key);
+			play.Wait(0.3f);
+		}
+		Assert.Equal((2f, 1f), Play.At("WormMain"));
+		Assert.DoesNotContain("[error]", play.Printed);
+
+		play = new Play("Keys");
 		play.Key(KeyCode.D);
 		Play.Get<WormControlYedek>("WormMain").EatApple();
 		Assert.Equal((2f, 1f), Play.At("WormMiddle(Clone)"));
