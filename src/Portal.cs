@@ -10,7 +10,7 @@ public class Portal : MonoBehaviour
 		{
 			// The head must carry an Image and a WormControl, or these calls throw.
 			collision.gameObject.GetComponent<Image>().enabled = false;
-			Transform transform = GameObject.FindWithTag("PortalStart").transform;
+			Transform portalStart = GameObject.FindWithTag("PortalStart").transform;
 			GameObject wormMiddle = collision.gameObject.GetComponent<WormControl>().wormMiddle;
 			GameObject wormBack = collision.gameObject.GetComponent<WormControl>().wormBack;
 			// The direction fields are set before the segments move and again after the teleport.
@@ -18,7 +18,7 @@ public class Portal : MonoBehaviour
 			collision.gameObject.GetComponent<WormControl>().forKuyrukLastMovedDirection = Vector2.right;
 			// The middle segment goes 20 units left of PortalStart, and the back goes directly
 			// left of the middle by its collider width.
-			wormMiddle.transform.localPosition = new Vector3(transform.localPosition.x - 20f, transform.localPosition.y);
+			wormMiddle.transform.localPosition = new Vector3(portalStart.localPosition.x - 20f, portalStart.localPosition.y);
 			wormBack.transform.localPosition = new Vector3(wormMiddle.transform.localPosition.x - wormBack.GetComponent<BoxCollider2D>().size.x, wormMiddle.transform.localPosition.y);
 			// The head lands on PortalEnd's top edge, half its y scale above the centre. With y
 			// 100 and scale 20, the head lands at 110.
